@@ -50,6 +50,7 @@ public class GetToBomb : MonoBehaviour {
 				canDefuseText =  false;
 				if(DefuseText){
 					DefuseText.SetActive(true);
+					StartCoroutine(DisableDefuseText());
 				}
 			}
 			if(canPlayDefuse){

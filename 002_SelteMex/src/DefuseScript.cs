@@ -31,7 +31,7 @@ isDefused=true;
 	uiController.LevelComplete();
 	this.gameObject.SetActive(false);
 	PoliceMan.GetComponent<Animator>().SetBool("PlantBomb",false);
-	StartCoroutine(RemoveAnimator());
+	uiController.StartCoroutine(RemoveAnimator());
 	Bomb.SetActive(false);
 	this.gameObject.GetComponent<AudioSource>().Stop();
 }

@@ -72,6 +72,7 @@ public class DogScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		SliderUpdate();
 	}
 	
 	
@@ -404,6 +405,7 @@ public class DogScript : MonoBehaviour {
 			{
 				// The distance slider updates only on scenes 3 and 7.
 				updateSlider = true;
+				StartCoroutine(SliderUpdateBool());
 			}
 			
 			audio.clip = sniff;

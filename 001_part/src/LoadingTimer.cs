@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class LoadingTimer : MonoBehaviour {
+	public static int iterator;
+}

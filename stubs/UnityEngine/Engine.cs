@@ -67,12 +67,7 @@ namespace UnityEngine
 			time += Time.deltaTime;
 			foreach(Routine r in due)
 			{
-				if(r.owner.destroyed)
-				{
-					routines.Remove(r);
-				}else if(routines.Contains(r) && time >= r.at){
-					Step(r);
-				}
+				if(routines.Contains(r) && time >= r.at) Step(r);
 			}
 			foreach(Routine t in timers.ToArray())
 			{

@@ -17,11 +17,13 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// A destroyed component leaves its GameObject; a destroyed GameObject leaves the scene.
+		/// A destroyed component leaves its GameObject; a destroyed GameObject leaves the scene. Either
+		/// way its coroutines stop.
 		/// </summary>
 		public static void Destroy(Object obj)
 		{
 			obj.destroyed = true;
+			Engine.routines.RemoveAll(r => r.owner == obj || r.owner.gameObject == obj);
 			Component component = obj as Component;
 			if(component != null)
 			{

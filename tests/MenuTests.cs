@@ -47,7 +47,7 @@ public class MenuTests {
 		Assert.Equal(0, PlayerPrefs.GetInt("CurrentLevel"));
 		Assert.Equal(4, menu.maxLevelsUnlocked);
 		Assert.Equal(1, Count("logScreen Main Menu"));
-		Assert.Equal("MainMenu", AlternateAdCall.PLaceToShow);
+		Assert.Equal("MainMenu", AlternateAdCall.PlaceToShow);
 		Engine.RunSeconds(0.2f);
 		Assert.Equal(1, Count("cacheInterstitial Default"));
 		Assert.Equal(0, Count("showInterstitial Default"));
@@ -141,18 +141,18 @@ public class MenuTests {
 		{
 			string screen = screens[s, 0];
 			AlternateAdCall.CallInterstitialAd(screen);
-			Assert.Equal(screens[s, 1], AlternateAdCall.PLaceToShow);
+			Assert.Equal(screens[s, 1], AlternateAdCall.PlaceToShow);
 			Assert.EndsWith("getInterestitial " + screen + Environment.NewLine, log.ToString());
 			AlternateAdCall.CallInterstitialAd(screen);
-			Assert.Equal(screens[s, 2], AlternateAdCall.PLaceToShow);
+			Assert.Equal(screens[s, 2], AlternateAdCall.PlaceToShow);
 			Assert.EndsWith("getInterestitial " + screens[s, 3] + Environment.NewLine, log.ToString());
 			AlternateAdCall.CallInterstitialAd(screen);
-			Assert.Equal(screens[s, 1], AlternateAdCall.PLaceToShow);
+			Assert.Equal(screens[s, 1], AlternateAdCall.PlaceToShow);
 		}
 		int calls = Count("getInterestitial");
-		string shown = AlternateAdCall.PLaceToShow;
+		string shown = AlternateAdCall.PlaceToShow;
 		AlternateAdCall.CallInterstitialAd("Shop");
-		Assert.Equal(shown, AlternateAdCall.PLaceToShow);
+		Assert.Equal(shown, AlternateAdCall.PlaceToShow);
 		Assert.Equal(calls, Count("getInterestitial"));
 	}
 }

@@ -12,7 +12,7 @@ public class AlternateAdCall
    /// <summary>
    /// Records the placement name most recently requested.
    /// </summary>
-   public static  string PLaceToShow = string.Empty;
+   public static  string PlaceToShow = string.Empty;
     /// <summary>
     /// The flags start true, so each screen's first request uses the main placement.
     /// </summary>
@@ -34,12 +34,12 @@ public class AlternateAdCall
         {
             if (MainMenu)
             {
-                PLaceToShow = "MainMenu";
+                PlaceToShow = "MainMenu";
                 MelrovikAds.getInterestitial("MainMenu");
             }
             else
             {
-                PLaceToShow = "AlternateMainMenu";
+                PlaceToShow = "AlternateMainMenu";
                 MelrovikAds.getInterestitial("MainMenuAlternate");
             }
             // Flipping after each request makes successive calls alternate: main, alternate, main.
@@ -50,12 +50,12 @@ public class AlternateAdCall
         {
             if (LevelSelection)
             {
-                PLaceToShow = "LEvelselect";
+                PlaceToShow = "LEvelselect";
                 MelrovikAds.getInterestitial("LevelSelection");
             }
             else
             {
-                PLaceToShow = "AlternateLevelselect";
+                PlaceToShow = "AlternateLevelselect";
                 MelrovikAds.getInterestitial("LevelSelectionAlternate");
             }
             LevelSelection = !LevelSelection;
@@ -65,12 +65,12 @@ public class AlternateAdCall
         {
             if (Gameplay)
             {
-                PLaceToShow = "Gameplay";
+                PlaceToShow = "Gameplay";
                 MelrovikAds.getInterestitial("Gameplay");
             }
             else
             {
-                PLaceToShow = "AlternateGameplay";
+                PlaceToShow = "AlternateGameplay";
                 MelrovikAds.getInterestitial("GameplayAlternate");
             }
             Gameplay = !Gameplay;
@@ -80,12 +80,12 @@ public class AlternateAdCall
         {
             if (Pause)
             {
-                PLaceToShow = "Pause";
+                PlaceToShow = "Pause";
                 MelrovikAds.getInterestitial("Pause");
             }
             else
             {
-                PLaceToShow = "AlternatePause";
+                PlaceToShow = "AlternatePause";
                 MelrovikAds.getInterestitial("PauseAlternate");
             }
             Pause = !Pause;
@@ -95,12 +95,12 @@ public class AlternateAdCall
         {
             if (LevelSuccess)
             {
-                PLaceToShow = "Levelsuccess";
+                PlaceToShow = "Levelsuccess";
                 MelrovikAds.getInterestitial("LevelSuccess");
             }
             else
             {
-                PLaceToShow = "alternateLevelsucc";
+                PlaceToShow = "alternateLevelsucc";
                 MelrovikAds.getInterestitial("LevelSuccessAlternate");
             }
             LevelSuccess = !LevelSuccess;
@@ -110,12 +110,12 @@ public class AlternateAdCall
         {
             if (LevelFail)
             {
-                PLaceToShow = "levelFail";
+                PlaceToShow = "levelFail";
                 MelrovikAds.getInterestitial("LevelFail");
             }
             else
             {
-                PLaceToShow = "alternateLevelfail";
+                PlaceToShow = "alternateLevelfail";
                 MelrovikAds.getInterestitial("LevelFailAlternate");
             }
             LevelFail = !LevelFail;
@@ -125,12 +125,12 @@ public class AlternateAdCall
         {
             if (AdFail)
             {
-                PLaceToShow = "adfail";
+                PlaceToShow = "adfail";
                 MelrovikAds.getInterestitial("AdFail");
             }
             else
             {
-                PLaceToShow = "alternateadfail";
+                PlaceToShow = "alternateadfail";
                 MelrovikAds.getInterestitial("AdFailAlternate");
             }
             AdFail = !AdFail;

@@ -38,7 +38,7 @@ public class DogScript : MonoBehaviour {
 	Vector3 vel;
 	public GameManager gameManager;
 	
-	private bool isGunPicked;
+	private bool isItemPicked;
 	
 	public GameObject drugBag;
 	public GameObject PoliceBag;
@@ -105,7 +105,7 @@ public class DogScript : MonoBehaviour {
 				arrow.SetActive(true);
 				arrow.GetComponent<LookAt>().target[0] = policeman;
 				col.gameObject.SetActive(false);
-				isGunPicked = true;
+				isItemPicked = true;
 			}else{
 			gudjobSound.Play();
 			ended = true;
@@ -148,14 +148,14 @@ public class DogScript : MonoBehaviour {
 		{
 			col.gameObject.SetActive(false);
 			PickupGun.SetActive(true);
-			isGunPicked = true;
+			isItemPicked = true;
 			
 			arrow.GetComponent<LookAt>().i = 1;
 		}
 		
 		
-		// isGunPicked gates the handover; the gun, the bomb or a found bag sets it.
-		if(col.CompareTag("PoliceMan") &&  isGunPicked)
+		// isItemPicked gates the handover; the gun, the bomb or a found bag sets it.
+		if(col.CompareTag("PoliceMan") &&  isItemPicked)
 		{
 			gudjobSound.Play();
 			if(defuseSound)
@@ -264,7 +264,7 @@ public class DogScript : MonoBehaviour {
 		gotitSound.Play();
 			DogBaG.SetActive(true);
 				tempBag.SetActive(false);
-		isGunPicked = true;
+		isItemPicked = true;
 		arrow.SetActive(true);
 		arrow.GetComponent<LookAt>().i = 1;
 
@@ -328,7 +328,7 @@ public class DogScript : MonoBehaviour {
 				arrow.SetActive(true);
 				arrow.GetComponent<LookAt>().target[0] = policeman;
 				col.gameObject.SetActive(false);
-				isGunPicked = true;
+				isItemPicked = true;
 			}
 		}
 	}

@@ -1,14 +1,5 @@
-// Stand-ins for plug-ins that are not here; not their code. TouchController is the touch-controls
-// package's joystick, of which DogScript only declares a field; iT and pxAudio are namespaces that
-// MainMenuController imports and uses nothing from.
+// Stand-in for a plug-in that is not here; not its code. TouchController is the touch-controls
+// package's joystick, of which DogScript only declares a field.
 public class TouchController
-{
-}
-
-namespace iT
-{
-}
-
-namespace pxAudio
 {
 }

@@ -1,6 +1,4 @@
 using UnityEngine;
-using iT;
-using  pxAudio;
 
 
 public class MainMenuController : MonoBehaviour {
